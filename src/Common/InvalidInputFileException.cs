@@ -1,0 +1,13 @@
+using System;
+
+namespace Renreza.Common
+{
+    class InvalidInputFileException: Exception
+    {
+        public InvalidInputFileException(string message)
+            : base(message)
+        {
+
+        }
+    }
+}

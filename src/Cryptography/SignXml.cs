@@ -1,0 +1,193 @@
+namespace Renreza.Cryptography
+{
+    using System;
+    using System.Xml;
+    using System.IO;
+    using System.Security.Cryptography;
+    using System.Security.Cryptography.Xml;
+
+    using Renreza.Common;
+
+    public class SignXml
+    {
+        private static RSACryptoServiceProvider rsa;
+
+        #region Public methods
+        public static void Sign(string fileName, string privateKeyFile)
+        {
+            string privateKeyXmlString;
+            StreamReader rdr = new StreamReader(privateKeyFile);
+            privateKeyXmlString = rdr.ReadToEnd();
+
+            // Create a new XML document.
+            XmlDocument doc = new XmlDocument();
+
+            // Format the document to ignore white spaces.
+            doc.PreserveWhitespace = true;
+
+            // Load the passed XML file using it's name.
+            doc.Load(fileName);
+
+            // Sign the XML document.
+            Sign(doc, privateKeyXmlString, fileName);
+        }
+
+        public static void Sign(XmlDocument doc, string privateKeyXmlString, string outputFile)
+        {
+            // Remove any existing signatures.
+            XmlNodeList nodeList = doc.GetElementsByTagName("Signature");
+
+            for (int i = nodeList.Count - 1; i >= 0; i--)
+            {
+                doc.DocumentElement.RemoveChild(nodeList[i]);
+            }
+
+            // Generate a signing key.
+            RSA key = GetRSAProvider(privateKeyXmlString);
+
+            // Add a signature.
+            AddPrivateKeyDigitalSignature(doc, key);
+
+            // Save the document.
+            doc.Save(outputFile);
+        }
+
+        public static bool Verify(string filename)
+        {
+            // Create a new DOM
+            XmlDocument doc = new XmlDocument();
+
+            // Let the document know to ignore white spaces
+            doc.PreserveWhitespace = true;
+
+            // Load the passed XML file
+            doc.Load(filename);
+
+            return Verify(doc);
+        }
+
+        public static bool Verify(XmlDocument doc)
+        {
+            string publicKeyXmlString = "<RSAKeyValue><Modulus>3Tp4tGZ8xWHfFdUhwCbWDJfXFr2Mgyq921JY14byILyTaGl1p6DSgId8Zlm/Kn5t7YaGY7akQvzyHSalYMuY1zh1+YpjVNRjWResOYw6SQD4/L5zwz21/kDrnF/7dO9Y+v5+Ncu4xw1h50Oax65QdNu9dYlF/iAt2sddS+7Ab2M=</Modulus><Exponent>AQAB</Exponent></RSAKeyValue>";
+            RSA publicKey = GetRSAProvider(publicKeyXmlString);
+            return VerifyXmlSignature("Uploaded File", doc, publicKey);
+        }
+        #endregion
+
+        #region Private Methods
+        private static void AssignParameter()
+        {
+            const int PROV_RSA_FULL = 1;
+
+            CspParameters cspParams;
+            cspParams = new CspParameters(PROV_RSA_FULL);
+            cspParams.KeyContainerName = "RenrezaMenuSelector";
+            cspParams.Flags = CspProviderFlags.UseNonExportableKey;
+            cspParams.ProviderName = "Microsoft Strong Cryptographic Provider";
+
+            rsa = new RSACryptoServiceProvider(cspParams);
+        }
+
+        private static void AddPrivateKeyDigitalSignature(XmlDocument doc, RSA key)
+        {
+            if (doc == null)
+            {
+                throw new ArgumentException("Doc");
+            }
+
+            if (key == null)
+            {
+                throw new ArgumentException("Key");
+            }
+
+            // Create a SignedXml object.
+            SignedXml signedXml = new SignedXml(doc);
+
+            // Add the key to the SignedXml document.
+            signedXml.SigningKey = key;
+
+            // Create a reference to be signed.
+            Reference reference = new Reference();
+            reference.Uri = "";
+
+            // Add an enveloped transformation to the reference.
+            XmlDsigEnvelopedSignatureTransform env = new XmlDsigEnvelopedSignatureTransform();
+            reference.AddTransform(env);
+
+            // Add the reference to the SignedXml object.
+            signedXml.AddReference(reference);
+
+            // Compute the signature.
+            signedXml.ComputeSignature();
+
+            // Get the XML representation of the signature and save
+            // it to an XmlElement object.
+            XmlElement xmlDigitalSignature = signedXml.GetXml();
+
+            // Append the element to the XML document.
+            doc.DocumentElement.AppendChild(doc.ImportNode(xmlDigitalSignature, true));
+        }
+
+        private static bool VerifyXmlSignature(string filename, XmlDocument doc, RSA key)
+        {
+            if (doc == null)
+            {
+                throw new ArgumentException("Doc");
+            }
+            if (key == null)
+            {
+                throw new ArgumentException("Key");
+            }
+
+            // Create a new SignedXml object and pass it
+            // the XML document class.
+            SignedXml signedXml = new SignedXml(doc);
+
+            // Find the "Signature" node and create a new
+            // XmlNodeList object.
+            XmlNodeList nodeList = doc.GetElementsByTagName("Signature");
+
+            if (nodeList.Count <= 0)
+            {
+                throw new InvalidInputFileException(string.Format("Signature verification failed on file {0}. File does not have any signature information.", filename));
+            }
+
+            if (nodeList.Count >= 2)
+            {
+                throw new InvalidInputFileException(string.Format("Signature verification failed on file {0}. File has multiple signature elements", filename));
+            }
+
+            // Load the signature node.
+            signedXml.LoadXml((XmlElement)nodeList[0]);
+
+            // Check the signature and return the result.
+            bool result = signedXml.CheckSignature(key);
+
+            return result;
+        }
+
+        private static void AssignNewKey()
+        {
+            AssignParameter();
+
+            StreamWriter writer = new StreamWriter("privatekey.xml");
+            string privateKey = rsa.ToXmlString(true);
+            writer.Write(privateKey);
+            writer.Close();
+
+            writer = new StreamWriter("publickey.xml");
+            string publicKey = rsa.ToXmlString(false);
+            writer.Write(publicKey);
+            writer.Close();
+        }
+
+        private static RSA GetRSAProvider(string keyXml)
+        {
+            AssignParameter();
+            rsa.FromXmlString(keyXml);
+
+            return rsa;
+        }
+        #endregion
+    }
+}

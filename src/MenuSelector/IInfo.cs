@@ -1,0 +1,7 @@
+namespace Renreza.MenuSelector
+{
+    public interface IInfo
+    {
+        string GetIdString();
+    }
+}

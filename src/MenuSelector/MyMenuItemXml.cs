@@ -1,0 +1,191 @@
+namespace Renreza.MenuSelector
+{
+    using System;
+    using System.Data;
+    using System.IO;
+
+    using Renreza.Common;
+
+
+    using System.Xml;
+
+    using Renreza.Cryptography;
+
+    internal class MyMenuItemXml
+    {
+        private static string filename;
+
+        private static DataSet myMenuDataSet;
+
+        static MyMenuItemXml()
+        {
+            filename = Global.GetDataFilePath("MyMenuItem.xml");
+            myMenuDataSet = new DataSet("MyMenu");
+
+            if (!File.Exists(filename))
+            {
+                CreateFile();
+            }
+
+            if (!SignXml.Verify(filename))
+            {
+                throw new InvalidInputFileException(string.Format("Signature verification failed on file {0}.", filename));
+            }
+
+            myMenuDataSet.ReadXml(filename);
+        }
+
+        public static string FileName
+        {
+            get
+            {
+                return filename;
+            }
+        }
+
+        public static DataRow[] MyItemIds
+        {
+            get
+            {
+                if (myMenuDataSet.Tables["MyItem"] != null)
+                {
+                    return myMenuDataSet.Tables["MyItem"].Select("");
+                }
+
+                return null;
+            }
+        }
+
+        public static void UpdateMenuItem(MenuItem item, bool isItemViewed)
+        {
+            if (item == null)
+            {
+                return;
+            }
+
+            DataTable table = myMenuDataSet.Tables["MyItem"];
+
+            if (table == null || table.Select(string.Format("Id='{0}'", item.GetId())).Length == 0)
+            {
+                WriteMenuItem(item, table, isItemViewed);
+            }
+            else 
+            {
+                UpdateItem(item, table, isItemViewed);
+            }
+        }
+
+        public static void Close()
+        {
+            myMenuDataSet.WriteXml(filename);
+            SignDocument();
+        }
+
+        private static DataTable CreateMyItemTable(DataTable myMenuTable)
+        {
+            if (myMenuTable == null)
+            {
+                myMenuTable = new DataTable("MyItem");
+                myMenuDataSet.Tables.Add(myMenuTable);
+                myMenuTable.Columns.Add(new DataColumn("Id", typeof(int)));
+                myMenuTable.Columns.Add(new DataColumn("Count", typeof(int)));
+            }
+
+            if (myMenuTable.Columns["MCount"] == null)
+            {
+                myMenuTable.Columns.Add(new DataColumn("LastMade"));
+                myMenuTable.Columns.Add(new DataColumn("MCount", typeof(int)));
+            }
+
+            if (myMenuTable.Columns["VCount"] == null)
+            {
+                myMenuTable.Columns.Add(new DataColumn("LastViewed"));
+                myMenuTable.Columns.Add(new DataColumn("VCount", typeof(int)));
+            }
+
+            return myMenuTable;
+        }
+
+        private static void CreateFile()
+        {
+            StreamWriter writer = new StreamWriter(filename);
+            writer.Write("<?xml version=\"1.0\" encoding=\"utf-8\"?><Data></Data>");
+            writer.Close();
+            SignDocument();
+        }
+
+        private static void SignDocument()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.PreserveWhitespace = true;
+            
+            doc.Load(filename);
+            SignXml.Sign(doc, "RSA_PRIVATE_KEY_XML_PLACEHOLDER", filename);
+        }
+
+        private static void UpdateItem(MenuItem item, DataTable table, bool isItemViewed)
+        {
+            string lastFieldName = "LastMade";
+            string numMadeFieldName = "MCount";
+            DataRow[] rows;
+            int count = 0;
+
+            if (isItemViewed)
+            {
+                lastFieldName = "LastViewed";
+                numMadeFieldName = "VCount";
+            }
+
+            rows = table.Select(string.Format("Id='{0}'", item.GetId()));
+
+            if (!rows[0].Table.Columns.Contains(numMadeFieldName))
+            {
+                table = CreateMyItemTable(table);    
+            }
+
+            count = rows[0][numMadeFieldName].ToString() != string.Empty ? int.Parse(rows[0][numMadeFieldName].ToString()) : 0;
+            count++;
+            rows[0][numMadeFieldName] = count;
+            rows[0][lastFieldName] = DateTime.Today.ToShortDateString();
+            UpdateWeightedCount(rows[0]);
+        }
+
+        private static void WriteMenuItem(MenuItem item, DataTable table, bool isItemViewed)      
+        {
+            string lastFieldName = "LastMade";
+            string numMadeFieldName = "MCount";
+
+            if (isItemViewed) 
+            {
+                lastFieldName = "LastViewed";
+                numMadeFieldName = "VCount";
+            }
+
+            table = CreateMyItemTable(table);
+            DataRow row = table.NewRow();
+            row["Id"] = item.GetId();
+            row[numMadeFieldName] = 1;
+            row[lastFieldName] = DateTime.Today.ToShortDateString();
+            UpdateWeightedCount(row);
+            table.Rows.Add(row);   
+        }
+
+        private static void UpdateWeightedCount(DataRow row)
+        {
+            int madeCount = 0;
+            int viewedCount = 0;
+
+            if (row["MCount"].ToString().Length > 0)
+            {
+                madeCount = int.Parse(row["MCount"].ToString());
+            }
+
+            if (row["VCount"].ToString().Length > 0)
+            {
+                viewedCount = int.Parse(row["VCount"].ToString());
+            }
+
+            row["Count"] = (2 * viewedCount + madeCount);
+        }
+    }
+}
