@@ -68,7 +68,7 @@ namespace Renreza.Cryptography
 
         public static bool Verify(XmlDocument doc)
         {
-            string publicKeyXmlString = "<RSAKeyValue><Modulus>3Tp4tGZ8xWHfFdUhwCbWDJfXFr2Mgyq921JY14byILyTaGl1p6DSgId8Zlm/Kn5t7YaGY7akQvzyHSalYMuY1zh1+YpjVNRjWResOYw6SQD4/L5zwz21/kDrnF/7dO9Y+v5+Ncu4xw1h50Oax65QdNu9dYlF/iAt2sddS+7Ab2M=</Modulus><Exponent>AQAB</Exponent></RSAKeyValue>";
+            string publicKeyXmlString = "<RSAKeyValue><Modulus>h42++UUB0xoGbCc2dlDxyBpiiSBsWuAj0huUHJZiOagMe3ClRHrGOijg9wtq3JsRj3BQWPm80b+L99jSoYxhwIwpG44ZfPtkmHXLuMKSDrzo1EhirGqClwqxufPY6wzcKYRdSlpsYN/W4PQmeD0nE27DRRw/1tELX9H+IH6KU20=</Modulus><Exponent>AQAB</Exponent></RSAKeyValue>";
             RSA publicKey = GetRSAProvider(publicKeyXmlString);
             return VerifyXmlSignature("Uploaded File", doc, publicKey);
         }

@@ -340,14 +340,14 @@ namespace Renreza.MenuSelector
             // Sign the document using asymmetric algorithm
             SignXml.Sign(doc, 
             "<RSAKeyValue>" +
-            "<Modulus>MODULUS_PLACEHOLDER</Modulus>" +
-            "<Exponent>EXPONENT_PLACEHOLDER</Exponent>" +
-            "<P>P_PLACEHOLDER</P>" +
-            "<Q>Q_PLACEHOLDER</Q>" +
-            "<DP>DP_PLACEHOLDER</DP>" +
-            "<DQ>DQ_PLACEHOLDER</DQ>" +
-            "<InverseQ>INVERSEQ_PLACEHOLDER</InverseQ>" +
-           "<D>D_PLACEHOLDER</D>"+
+            "<Modulus>h42++UUB0xoGbCc2dlDxyBpiiSBsWuAj0huUHJZiOagMe3ClRHrGOijg9wtq3JsRj3BQWPm80b+L99jSoYxhwIwpG44ZfPtkmHXLuMKSDrzo1EhirGqClwqxufPY6wzcKYRdSlpsYN/W4PQmeD0nE27DRRw/1tELX9H+IH6KU20=</Modulus>" +
+            "<Exponent>AQAB</Exponent>" +
+            "<P>6JiOdnI6a0gjtReinP7vawTpT6JA8ZIXaf2zee2J5VWxW569Oorvsm7l3ZJVnn32W+pUCg+ewiKngXOJ00RxaQ==</P>" +
+            "<Q>lTF6Api65+MITRjoUHbzK2/1cIMpP4q5EmSbr34T6fFXu8PlEPIHG9G/KVhVfRiZ9IWlLvJKHB06H3VLUGVNZQ==</Q>" +
+            "<DP>slD6rv3FoaetkFDtXtTnMbGTOHTYuxpYDu7r4GbmV8ZJcUcSJUaMmswAN8zPDPHeo/rSsN/mw0iUCF9OY4ROOQ==</DP>" +
+            "<DQ>Ays53DRCRAqecoTE6nCcWZ/XJryic6cOp0VbyS50XdOyeVp/0wxQ+lZKKSanKjELlBYCnCypRk+YnHJxVxPPwQ==</DQ>" +
+            "<InverseQ>bFqVNkiX/4s1+U+7l+yjNYMr2AJb46sKytEpNnFzbexIOaJRXzNqLUfF9IyMIwlYScR46DP/d/LVEyPOCGr9dA==</InverseQ>" +
+           "<D>ckwW52BEdZfQKom15nXCKRP2WeG4+7da/OK8NI6pLCyCueL1t5Q+aPPnHOfHp1QprmTpmtyZVdLJVqbAk+8mzE515EUxBznVkZi5FCBJrQCPbkz+OkTjiFSeqlEdcK+oerrpb6OIREun/ce/UOwoSibb3XUy1tyOsUz5w5xRGYE=</D>"+
             "</RSAKeyValue>", filename);
         }
         private int GetNewMenuId()
@@ -614,7 +614,7 @@ namespace Renreza.MenuSelector
                 menuItem.SetId(int.Parse(row["Id"].ToString()));
                 menuItem.Name = row["Name"].ToString();
 
-                string[] categories = MultiFieldInfo.GetObjects(row["Category"].ToString());
+                List<string> categories = MultiFieldInfo.GetObjects(row["Category"].ToString());
 
                 foreach (string category in categories)
                 {

@@ -108,6 +108,7 @@ namespace Renreza.MenuSelector
 
         private static void CreateFile()
         {
+            Directory.CreateDirectory(Path.GetDirectoryName(filename));
             StreamWriter writer = new StreamWriter(filename);
             writer.Write("<?xml version=\"1.0\" encoding=\"utf-8\"?><Data></Data>");
             writer.Close();
@@ -120,7 +121,7 @@ namespace Renreza.MenuSelector
             doc.PreserveWhitespace = true;
             
             doc.Load(filename);
-            SignXml.Sign(doc, "RSA_PRIVATE_KEY_XML_PLACEHOLDER", filename);
+            SignXml.Sign(doc, "<RSAKeyValue><Modulus>h42++UUB0xoGbCc2dlDxyBpiiSBsWuAj0huUHJZiOagMe3ClRHrGOijg9wtq3JsRj3BQWPm80b+L99jSoYxhwIwpG44ZfPtkmHXLuMKSDrzo1EhirGqClwqxufPY6wzcKYRdSlpsYN/W4PQmeD0nE27DRRw/1tELX9H+IH6KU20=</Modulus><Exponent>AQAB</Exponent><P>6JiOdnI6a0gjtReinP7vawTpT6JA8ZIXaf2zee2J5VWxW569Oorvsm7l3ZJVnn32W+pUCg+ewiKngXOJ00RxaQ==</P><Q>lTF6Api65+MITRjoUHbzK2/1cIMpP4q5EmSbr34T6fFXu8PlEPIHG9G/KVhVfRiZ9IWlLvJKHB06H3VLUGVNZQ==</Q><DP>slD6rv3FoaetkFDtXtTnMbGTOHTYuxpYDu7r4GbmV8ZJcUcSJUaMmswAN8zPDPHeo/rSsN/mw0iUCF9OY4ROOQ==</DP><DQ>Ays53DRCRAqecoTE6nCcWZ/XJryic6cOp0VbyS50XdOyeVp/0wxQ+lZKKSanKjELlBYCnCypRk+YnHJxVxPPwQ==</DQ><InverseQ>bFqVNkiX/4s1+U+7l+yjNYMr2AJb46sKytEpNnFzbexIOaJRXzNqLUfF9IyMIwlYScR46DP/d/LVEyPOCGr9dA==</InverseQ><D>ckwW52BEdZfQKom15nXCKRP2WeG4+7da/OK8NI6pLCyCueL1t5Q+aPPnHOfHp1QprmTpmtyZVdLJVqbAk+8mzE515EUxBznVkZi5FCBJrQCPbkz+OkTjiFSeqlEdcK+oerrpb6OIREun/ce/UOwoSibb3XUy1tyOsUz5w5xRGYE=</D></RSAKeyValue>", filename);
         }
 
         private static void UpdateItem(MenuItem item, DataTable table, bool isItemViewed)
