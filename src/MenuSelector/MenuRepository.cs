@@ -86,6 +86,7 @@ namespace Renreza.MenuSelector
             }
 
             menuDataSet.Reset();
+            myItemsPopulated = false;
             menuDataSet.ReadXml(menuFile);
 
             Init();

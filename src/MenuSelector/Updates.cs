@@ -38,7 +38,11 @@ namespace Renreza.MenuSelector
             try
             {
                 Uri versioningUri = this.linkInfo.GetLink(LinkTypes.VersionLink);
-                VersionRepository repository = new VersionRepository(GetStreamFrom(versioningUri));
+                VersionRepository repository;
+                using (Stream versionStream = GetStreamFrom(versioningUri))
+                {
+                    repository = new VersionRepository(versionStream);
+                }
                 VersionItem updatedItem = repository.GetVersionItem("Menu");
                 this.newVersionFileURI = new Uri(updatedItem.Link);
 
@@ -82,8 +86,10 @@ namespace Renreza.MenuSelector
         {
             try
             {
-                StreamReader versionReader = new StreamReader(GetStreamFrom(this.linkInfo.GetLink(LinkTypes.InformationLink)));
-                return versionReader.ReadToEnd();
+                using (StreamReader versionReader = new StreamReader(GetStreamFrom(this.linkInfo.GetLink(LinkTypes.InformationLink))))
+                {
+                    return versionReader.ReadToEnd();
+                }
             }
             catch (WebException)
             {
@@ -102,9 +108,11 @@ namespace Renreza.MenuSelector
             try
             {
                 doc.PreserveWhitespace = true;
-                StreamReader reader = new StreamReader(GetStreamFrom(uri));
-                string contents = reader.ReadToEnd();
-                doc.LoadXml(contents);
+                using (StreamReader reader = new StreamReader(GetStreamFrom(uri)))
+                {
+                    string contents = reader.ReadToEnd();
+                    doc.LoadXml(contents);
+                }
             }
             catch (WebException)
             {
