@@ -17,7 +17,7 @@ namespace Renreza.MenuSelector.UI
             repository = new MenuRepository();
             repository.CreateSearchColumns();
 
-            // Selecting "All" in each selector shows the lists.
+            // Filling the selectors shows the lists.
             filterControl.Fill(repository);
         }
 

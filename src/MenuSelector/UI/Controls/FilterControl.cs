@@ -11,6 +11,8 @@ namespace Renreza.MenuSelector.UI.Controls
             InitializeComponent();
         }
 
+        private bool filling;
+
         public event EventHandler FilterChanged;
 
         /// <summary>
@@ -32,14 +34,18 @@ namespace Renreza.MenuSelector.UI.Controls
         }
 
         /// <summary>
-        /// Offers the repository's visible fields and selects "All" in each selector.
+        /// Offers the repository's visible fields, selects "All" in each selector and raises FilterChanged once.
         /// </summary>
         public void Fill(MenuRepository repository)
         {
+            filling = true;
             Fill(cusineComboBox, repository.Cusines);
             Fill(typeComboBox, repository.Types);
             Fill(categoryComboBox, repository.ItemCategories);
             Fill(timeSpanComboBox, repository.TimeSpans);
+            filling = false;
+
+            ComboBox_SelectedIndexChanged(this, EventArgs.Empty);
         }
 
         private static void Fill(ComboBox comboBox, List<FieldInfo> fields)
@@ -70,7 +76,7 @@ namespace Renreza.MenuSelector.UI.Controls
 
         private void ComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (FilterChanged != null)
+            if (!filling && FilterChanged != null)
             {
                 FilterChanged(this, e);
             }
