@@ -87,6 +87,11 @@ namespace Renreza.MenuSelector
 
             menuDataSet.Reset();
             myItemsPopulated = false;
+            menuItems.Clear();
+            itemCategories.Clear();
+            cusines.Clear();
+            types.Clear();
+            timeSpans.Clear();
             menuDataSet.ReadXml(menuFile);
 
             Init();
@@ -409,6 +414,10 @@ namespace Renreza.MenuSelector
             foreach (DataRow item in myItems)
             {
                 rows = table.Select(string.Format("Id='{0}'", item["Id"].ToString()));
+                if (rows.Length == 0)
+                {
+                    continue;
+                }
                 rows[0]["MyItem"] = 1;
                 rows[0]["Count"] = item["Count"];
 

@@ -50,6 +50,10 @@ namespace Renreza.MenuSelector.Tests
         [Fact]
         public void InformationThenUpdateBringsTheNewMenu()
         {
+            // The new menu also renames a dish and a cuisine that the shipped one has.
+            File.WriteAllText("new.xml", files["/Menu.xml"].Replace("\"Dal\"", "\"Dal Tadka\"").Replace("\"Indian\"", "\"North Indian\""));
+            SignXml.Sign("new.xml", Path.Combine(TestFolder.Output, "privatekey.xml"));
+            files["/Menu.xml"] = File.ReadAllText("new.xml");
             MenuRepository repository = new MenuRepository();
             Updates updates = repository.GetUpdates();
 
@@ -63,7 +67,8 @@ namespace Renreza.MenuSelector.Tests
             repository.Reload();
             repository.CreateSearchColumns();
 
-            Assert.Equal(new[] { "Dal", "Palak Paneer" }, repository.GetMenuItems("Cusine='1' and PrepTime + CookTime <= 40").Select(i => i.Name));
+            Assert.Equal(new[] { "Dal Tadka", "Palak Paneer" }, repository.GetMenuItems("Cusine='1' and PrepTime + CookTime <= 40").Select(i => i.Name));
+            Assert.Contains("North Indian", repository.Cusines.Select(c => c.Name));
             Assert.True(SignXml.Verify("Menu.xml"));
         }
 
@@ -85,7 +90,11 @@ namespace Renreza.MenuSelector.Tests
             MenuRepository repository = new MenuRepository();
             MyMenuItemXml.UpdateMenuItem(repository.GetMenuItems("Name='Shrimp Fried Rice'")[0], false);
             Assert.DoesNotContain("Shrimp Fried Rice", repository.GetTryNewItems("Cusine='4'").Select(i => i.Name));
+            MyMenuItemXml.UpdateMenuItem(repository.GetMenuItem(1), true);
 
+            // The new menu no longer has Dal, which the history holds.
+            File.WriteAllLines("Menu.xml", File.ReadAllLines("Menu.xml").Where(line => !line.Contains("\"Dal\"")));
+            SignXml.Sign("Menu.xml", Path.Combine(TestFolder.Output, "privatekey.xml"));
             repository.Reload();
 
             Assert.DoesNotContain("Shrimp Fried Rice", repository.GetTryNewItems("Cusine='4'").Select(i => i.Name));
