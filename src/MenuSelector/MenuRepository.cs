@@ -167,13 +167,13 @@ namespace Renreza.MenuSelector
             }
             newFilter += " MCount  >  0 ";
 
-            List<MenuItem> makeItems = GetMenuItems(newFilter, false);
+            List<MenuItem> madeItems = GetMenuItems(newFilter, false);
 
             newFilter = filter;
 
             List<MenuItem> menu = GetMenuItems(newFilter);
 
-            foreach (MenuItem item in makeItems)
+            foreach (MenuItem item in madeItems)
             {
                 menu.Remove(item);
             }

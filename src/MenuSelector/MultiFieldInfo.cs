@@ -77,18 +77,18 @@ namespace Renreza.MenuSelector
 
         public static List<string> GetObjects(string combinedId)
         {
-            List<string> ingredients = new List<string>();
+            List<string> ids = new List<string>();
             string[] tokens = combinedId.Split('/');
 
             foreach (string token in tokens)
             {
-                if (token.Trim().Length > 0 && !ingredients.Contains(token.Trim()))
+                if (token.Trim().Length > 0 && !ids.Contains(token.Trim()))
                 {
-                    ingredients.Add(token.Trim());
+                    ids.Add(token.Trim());
                 }
             }
 
-            return ingredients;
+            return ids;
         }
         #endregion
     }

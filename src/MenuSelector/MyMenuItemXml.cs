@@ -127,26 +127,26 @@ namespace Renreza.MenuSelector
         private static void UpdateItem(MenuItem item, DataTable table, bool isItemViewed)
         {
             string lastFieldName = "LastMade";
-            string numMadeFieldName = "MCount";
+            string countFieldName = "MCount";
             DataRow[] rows;
             int count = 0;
 
             if (isItemViewed)
             {
                 lastFieldName = "LastViewed";
-                numMadeFieldName = "VCount";
+                countFieldName = "VCount";
             }
 
             rows = table.Select(string.Format("Id='{0}'", item.GetId()));
 
-            if (!rows[0].Table.Columns.Contains(numMadeFieldName))
+            if (!rows[0].Table.Columns.Contains(countFieldName))
             {
                 table = CreateMyItemTable(table);    
             }
 
-            count = rows[0][numMadeFieldName].ToString() != string.Empty ? int.Parse(rows[0][numMadeFieldName].ToString()) : 0;
+            count = rows[0][countFieldName].ToString() != string.Empty ? int.Parse(rows[0][countFieldName].ToString()) : 0;
             count++;
-            rows[0][numMadeFieldName] = count;
+            rows[0][countFieldName] = count;
             rows[0][lastFieldName] = DateTime.Today.ToShortDateString();
             UpdateWeightedCount(rows[0]);
         }
@@ -154,18 +154,18 @@ namespace Renreza.MenuSelector
         private static void WriteMenuItem(MenuItem item, DataTable table, bool isItemViewed)      
         {
             string lastFieldName = "LastMade";
-            string numMadeFieldName = "MCount";
+            string countFieldName = "MCount";
 
             if (isItemViewed) 
             {
                 lastFieldName = "LastViewed";
-                numMadeFieldName = "VCount";
+                countFieldName = "VCount";
             }
 
             table = CreateMyItemTable(table);
             DataRow row = table.NewRow();
             row["Id"] = item.GetId();
-            row[numMadeFieldName] = 1;
+            row[countFieldName] = 1;
             row[lastFieldName] = DateTime.Today.ToShortDateString();
             UpdateWeightedCount(row);
             table.Rows.Add(row);   

@@ -86,9 +86,9 @@ namespace Renreza.MenuSelector
         {
             try
             {
-                using (StreamReader versionReader = new StreamReader(GetStreamFrom(this.linkInfo.GetLink(LinkTypes.InformationLink))))
+                using (StreamReader informationReader = new StreamReader(GetStreamFrom(this.linkInfo.GetLink(LinkTypes.InformationLink))))
                 {
-                    return versionReader.ReadToEnd();
+                    return informationReader.ReadToEnd();
                 }
             }
             catch (WebException)
