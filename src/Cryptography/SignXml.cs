@@ -161,9 +161,7 @@ namespace Renreza.Cryptography
             signedXml.LoadXml((XmlElement)nodeList[0]);
 
             // Check the signature and return the result.
-            bool result = signedXml.CheckSignature(key);
-
-            return result;
+            return signedXml.CheckSignature(key);
         }
 
         private static void AssignNewKey()
@@ -171,13 +169,11 @@ namespace Renreza.Cryptography
             AssignParameter();
 
             StreamWriter writer = new StreamWriter("privatekey.xml");
-            string privateKey = rsa.ToXmlString(true);
-            writer.Write(privateKey);
+            writer.Write(rsa.ToXmlString(true));
             writer.Close();
 
             writer = new StreamWriter("publickey.xml");
-            string publicKey = rsa.ToXmlString(false);
-            writer.Write(publicKey);
+            writer.Write(rsa.ToXmlString(false));
             writer.Close();
         }
 

@@ -169,9 +169,7 @@ namespace Renreza.MenuSelector
 
             List<MenuItem> madeItems = GetMenuItems(newFilter, false);
 
-            newFilter = filter;
-
-            List<MenuItem> menu = GetMenuItems(newFilter);
+            List<MenuItem> menu = GetMenuItems(filter);
 
             foreach (MenuItem item in madeItems)
             {

@@ -127,9 +127,8 @@ namespace Renreza.MenuSelector
         public static Stream GetStreamFrom(Uri uri)
         {
             WebClient client = new WebClient();
-            Stream webDataStream = client.OpenRead(uri);
 
-            return webDataStream;
+            return client.OpenRead(uri);
         }
         #endregion
     }
