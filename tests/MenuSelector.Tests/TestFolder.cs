@@ -30,7 +30,7 @@ namespace Renreza.MenuSelector.Tests
         }
 
         /// <summary>
-        /// Makes a new folder holding a copy of the shipped Menu.xml the current folder.
+        /// Makes a new folder holding a copy of the shipped Menu.xml, and makes it the current folder.
         /// </summary>
         public static string Enter()
         {

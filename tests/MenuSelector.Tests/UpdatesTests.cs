@@ -12,8 +12,8 @@ using Xunit;
 namespace Renreza.MenuSelector.Tests
 {
     /// <summary>
-    /// The Link table's jobs, against a loopback server that answers as the update-server stand-in's does
-    /// (HTTP/1.0, closing each connection) and serves the stand-in's files.
+    /// The updates, information and links that the Link table names, against a loopback server that answers as the
+    /// update-server stand-in's does (HTTP/1.0, closing each connection) and serves the stand-in's files.
     /// </summary>
     public class UpdatesTests : IDisposable
     {
