@@ -9,8 +9,6 @@ namespace Renreza.MenuSelector.Tests
 {
     public class MenuFileTests
     {
-        private static readonly string PrivateKeyFile = Path.Combine(TestFolder.Output, "privatekey.xml");
-
         private readonly string menu;
 
         public MenuFileTests()
@@ -23,7 +21,7 @@ namespace Renreza.MenuSelector.Tests
         {
             File.WriteAllText("Edited.xml", menu.Replace("Name=\"Dal\"", "Name=\"Yellow Dal\""));
             Assert.False(SignXml.Verify("Edited.xml"));
-            SignXml.Sign("Edited.xml", PrivateKeyFile);
+            SignXml.Sign("Edited.xml", TestFolder.PrivateKeyFile);
             Assert.True(SignXml.Verify("Edited.xml"));
 
             MenuRepository repository = new MenuRepository("Edited.xml", true);
@@ -31,7 +29,7 @@ namespace Renreza.MenuSelector.Tests
             item.SetItemType(repository.Types[0]);
             item.Category.AddInfo(repository.ItemCategories[0]);
             repository.AddMenuItem(item, "Added.xml");
-            SignXml.Sign("Added.xml", PrivateKeyFile);
+            SignXml.Sign("Added.xml", TestFolder.PrivateKeyFile);
 
             MenuItem added = new MenuRepository("Added.xml", false).GetMenuItems("Name='Pad Thai'").Single();
             Assert.Equal("American/20/10/Beef", string.Join("/", added.Cusine, added.PreprationTime, added.CookingTime, added.Category));

@@ -14,6 +14,8 @@ namespace Renreza.MenuSelector.Tests
     {
         public static readonly string Output = AppDomain.CurrentDomain.BaseDirectory;
 
+        public static readonly string PrivateKeyFile = Path.Combine(Output, "privatekey.xml");
+
         public static readonly string History = Create();
 
         static TestFolder()

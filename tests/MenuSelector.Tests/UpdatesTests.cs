@@ -38,7 +38,7 @@ namespace Renreza.MenuSelector.Tests
 
             // The shipped menu, its links pointed at this server and signed again as its publisher does.
             File.WriteAllText(Path.Combine(TestFolder.Enter(), "Menu.xml"), File.ReadAllText("Menu.xml").Replace("http://localhost:8765/", address));
-            SignXml.Sign("Menu.xml", Path.Combine(TestFolder.Output, "privatekey.xml"));
+            SignXml.Sign("Menu.xml", TestFolder.PrivateKeyFile);
         }
 
         public void Dispose()
@@ -52,7 +52,7 @@ namespace Renreza.MenuSelector.Tests
         {
             // The new menu also renames a dish and a cuisine that the shipped one has.
             File.WriteAllText("new.xml", files["/Menu.xml"].Replace("\"Dal\"", "\"Dal Tadka\"").Replace("\"Indian\"", "\"North Indian\""));
-            SignXml.Sign("new.xml", Path.Combine(TestFolder.Output, "privatekey.xml"));
+            SignXml.Sign("new.xml", TestFolder.PrivateKeyFile);
             files["/Menu.xml"] = File.ReadAllText("new.xml");
             MenuRepository repository = new MenuRepository();
             Updates updates = repository.GetUpdates();
@@ -94,7 +94,7 @@ namespace Renreza.MenuSelector.Tests
 
             // The new menu no longer has Dal, which the history holds.
             File.WriteAllLines("Menu.xml", File.ReadAllLines("Menu.xml").Where(line => !line.Contains("\"Dal\"")));
-            SignXml.Sign("Menu.xml", Path.Combine(TestFolder.Output, "privatekey.xml"));
+            SignXml.Sign("Menu.xml", TestFolder.PrivateKeyFile);
             repository.Reload();
 
             Assert.DoesNotContain("Shrimp Fried Rice", repository.GetTryNewItems("Cusine='4'").Select(i => i.Name));
